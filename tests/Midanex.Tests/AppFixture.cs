@@ -21,6 +21,8 @@ namespace Midanex.Tests
             Thread ui = new Thread(() =>
             {
                 Form = new ApplicationForm();
+                // Its finalizer would dispose it, which ends the test process.
+                GC.SuppressFinalize(Form);
                 Program._application = Form;
                 Form.Shown += (s, e) => shown.Set();
                 Application.Run(Form);

@@ -3,7 +3,9 @@ using System.Configuration;
 namespace Midanex.util
 {
     /// <summary>
-    /// The program's settings, read once from App.config.
+    /// The program's settings, read together from App.config on first use. ProxyHelper reads the
+    /// service address here before the first service call: under Mono, System.Web.Services hooks the
+    /// configuration system on that call, and AppSettings reads empty after it.
     /// </summary>
     public class Context
     {
@@ -13,8 +15,14 @@ namespace Midanex.util
 
         private Context()
         {
+            ServiceUrl = ConfigurationManager.AppSettings["ServiceUrl"];
             Preroll = int.Parse(ConfigurationManager.AppSettings["Preroll"]);
         }
+
+        /// <summary>
+        /// The address of the SOAP services; each proxy adds its service name to it.
+        /// </summary>
+        public string ServiceUrl { get; private set; }
 
         /// <summary>
         /// Seconds before a transaction's time at which its playback starts.
