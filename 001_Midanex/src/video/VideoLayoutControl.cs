@@ -450,7 +450,7 @@ namespace Midanex.video
 
                     if (_playing && args.OldChannel == null && _fromDate == DateTime.MinValue)
                     {
-                        ((VideoPlayer)ctl).Play();
+                        ((VideoPlayer)ctl).PlayFrom(_fromDate);
                     }
                 }
                 string channel = ((VideoPlayer)ctl).Channel;
@@ -620,7 +620,7 @@ namespace Midanex.video
                      player.ChannelListener = new ChannelEventHandler(ChannelChangeListener);
 
                     // Evaluate channel
-                    if (_channels != null && i > _channels.Count)
+                    if (_channels != null && i >= _channels.Count)
                     {
                         string newchan = null;
                         for (; chanptr < _availableChannels.Count && newchan == null; chanptr++)
@@ -631,6 +631,7 @@ namespace Midanex.video
                                 inUse[_availableChannels[chanptr]] = true;
                             }
                         }
+                        _channels.Add(newchan);
                     }
 
                     player.Dock = DockStyle.Fill;
@@ -646,6 +647,8 @@ namespace Midanex.video
                     if (_channels != null && i < _channels.Count)
                     {
                         player.Channel = _channels[i];
+                        if (player.Channel != null)
+                            inUse[player.Channel] = true;
 
                         // Only live display restarts by itself after a rebuild. Recorded playback
                         // waits for Play.
@@ -1000,8 +1003,9 @@ namespace Midanex.video
                 }
                 if (player.Channel != null)
                 { // HIKPlay
-                    // _playing ends up holding the result from the last pane with a channel.
-                    _playing = player.HIKPlay();
+                    // Live panes already play (PlayFrom opened them); otherwise _playing ends up
+                    // holding the result from the last pane with a channel.
+                    _playing = _livePlay || player.HIKPlay();
                 }
 
             }

@@ -146,7 +146,7 @@ namespace Midanex.video
                     }
                     else
                     {
-                        MessageBox.Show("Unknown channel : '" + _channel.ToString() + "'");
+                        MessageBox.Show("Unknown channel : '" + newChannel + "'");
                         newChannel = null;
                     }
                     // Any open session is closed before the new channel is used.
@@ -157,6 +157,7 @@ namespace Midanex.video
                 }
                 if (newChannel == null)
                 {
+                    cd = null;
                     _frame.Text = "No Channel";
                     if (_control != null)
                     {
@@ -1016,12 +1017,6 @@ namespace Midanex.video
         
         private void _popupMenu_Opening(object sender, CancelEventArgs e)
         {
-            // Every opening re-enables all items, so states set through ChannelState last only
-            // until the menu next opens.
-            foreach (ToolStripItem item in _popupMenu.Items)
-            {
-                item.Enabled = true;
-            }
         }
 
         private void VideoPlayer_Layout(object sender, System.Windows.Forms.LayoutEventArgs e)
@@ -1516,8 +1511,9 @@ namespace Midanex.video
                 m_bPause = false;
                 m_lPlayHandle = -1;
             }
-            // Reopens playback from the begin time written above.
+            // Reopens playback from the begin time written above and starts it.
             HIKSeekTo("");
+            HIKPlay();
             return true;
 
         }
