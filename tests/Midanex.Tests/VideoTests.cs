@@ -52,7 +52,8 @@ namespace Midanex.Tests
 
         private static DateTime Begin(VideoPlayer p)
         {
-            CHCNetSDK.NET_DVR_TIME b = p.netDvrVodPara.struBeginTime;
+            CHCNetSDK.NET_DVR_VOD_PARA v = p.netDvrVodPara;
+            CHCNetSDK.NET_DVR_TIME b = v.struBeginTime;
             return new DateTime((int)b.dwYear, (int)b.dwMonth, (int)b.dwDay, (int)b.dwHour, (int)b.dwMinute, (int)b.dwSecond);
         }
 

@@ -536,8 +536,8 @@ namespace Midanex.video
         protected override void Dispose(bool disposing)
         {
             // The session is closed before components are disposed, while the player controls
-            // still exist.
-            CloseVideoSession();
+            // still exist; not from the finalizer, which must not wait on the UI thread.
+            if (disposing) CloseVideoSession();
             if (disposing && (components != null))
             {
                 components.Dispose();
