@@ -148,7 +148,9 @@ namespace Midanex
                 base.Dispose(disposing);
                 // Disposing this form always ends the whole process, so no code after a call to
                 // Dispose on it will run. The exit sits in the finally block so it happens even if
-                // logging or disposing the components throws.
+                // logging or disposing the components throws. The finalizer is suppressed first: run
+                // while the runtime shuts down, it would call Exit a second time and the exit would hang.
+                GC.SuppressFinalize(this);
                 Environment.Exit(Environment.ExitCode);
             }
         }

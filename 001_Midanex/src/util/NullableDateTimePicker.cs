@@ -27,6 +27,8 @@ namespace Midanex.util
                         _isNull = true;
                         base.CustomFormat = " ";
                         base.Format = DateTimePickerFormat.Custom;
+                        // Mono does not repaint the picker after a format change.
+                        Invalidate();
                     }
                 }
                 else
