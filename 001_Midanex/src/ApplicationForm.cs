@@ -116,8 +116,8 @@ namespace Midanex
           base.WndProc(ref m);
           if( m.Msg == 0x112 ) 
           {
-            // WM_SYSCOMMAND 
-            if ( m.WParam == new IntPtr( 0xF030) || m.WParam == new IntPtr( 0xF120) )
+            // WM_SYSCOMMAND; its low four bits are the system's own, so they are masked off
+            if ( (m.WParam.ToInt32() & 0xFFF0) == 0xF030 || (m.WParam.ToInt32() & 0xFFF0) == 0xF120 )
             {
                       _videoChooser.SetLayout(2);
                       _monitorVideoPanel.SetLayout( _monitorVideoPanel._currentLayout);
@@ -518,6 +518,8 @@ namespace Midanex
             if (downloadChannels.Length > 0)
             {
                 downloadingVideoPlayer = new VideoPlayer();
+                // The channel key picks the login of the channel's own recorder.
+                downloadingVideoPlayer.Channel = ConnectionHelper.Instance.GetDVR(downloadChannels[0].dvrID).dvrIP + ":" + downloadChannels[0].channelNo;
                 filename = downloadingVideoPlayer.getDownloadByTimeFilename((uint)downloadChannels[0].channelNo, trans, preroll, recordLength, recordDirectory);
                 downloadingVideoPlayer.downloadByTime((uint)downloadChannels[0].channelNo, trans, preroll, recordLength, recordDirectory);
 
@@ -550,6 +552,7 @@ namespace Midanex
             if (downloadChannels.Length > 0)
             {
                 downloadingVideoPlayer = new VideoPlayer();
+                downloadingVideoPlayer.Channel = ConnectionHelper.Instance.GetDVR(downloadChannels[1].dvrID).dvrIP + ":" + downloadChannels[1].channelNo;
                 filename = downloadingVideoPlayer.getDownloadByTimeFilename((uint)downloadChannels[1].channelNo, trans, preroll, recordLength, recordDirectory);
                 downloadingVideoPlayer.downloadByTime((uint)downloadChannels[1].channelNo, trans, preroll, recordLength, recordDirectory);
 

@@ -1,6 +1,7 @@
 // Stand-in for the DVR's network SDK together with the DVR itself: the device is simulated in this
-// process. Logins give user ids, playback and live handles paint a frame naming the channel and the
-// play time (or LIVE) into the window they were given, and downloads write a small text file.
+// process. Logins give user ids, each kept with the recorder's address; playback and live handles paint
+// a frame naming that address, the channel and the play time (or LIVE) into the window they were given,
+// and downloads write a small text file naming the same.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -60,6 +61,7 @@ namespace Midanex
         private class Session
         {
             public int channel, speed, progress;
+            public string device;
             public bool live, running;
             public DateTime begin, end, since;
             public double pos;
@@ -80,13 +82,13 @@ namespace Midanex
                       + (running ? (speed != 0 ? "  x" + Math.Pow(2, speed) : "") : "  paused");
                 e.Graphics.Clear(Color.Black);
                 using (Font f = new Font(FontFamily.GenericSansSerif, 11))
-                    e.Graphics.DrawString("Channel " + channel + "\n" + state, f, Brushes.White, 8, 8);
+                    e.Graphics.DrawString(device + " - Channel " + channel + "\n" + state, f, Brushes.White, 8, 8);
             }
         }
 
         private static int nextId;
         private static uint lastError;
-        private static HashSet<int> users = new HashSet<int>();
+        private static Dictionary<int, string> users = new Dictionary<int, string>();
         private static Dictionary<int, Session> sessions = new Dictionary<int, Session>();
 
         private static bool Fail(uint code)
@@ -111,7 +113,7 @@ namespace Midanex
         /// </summary>
         private static int Open(int user, long channel, IntPtr wnd, Session s)
         {
-            if (!users.Contains(user))
+            if (!users.TryGetValue(user, out s.device))
                 return FailId(ERR_NOT_LOGGED_IN);
             if (channel < START_CHANNEL)
                 return FailId(ERR_UNKNOWN_CHANNEL);
@@ -163,7 +165,7 @@ namespace Midanex
         public static int NET_DVR_Login_V30(string sDVRIP, int wDVRPort, string sUserName, string sPassword, ref NET_DVR_DEVICEINFO_V30 lpDeviceInfo)
         {
             lpDeviceInfo.byStartDChan = START_CHANNEL;
-            users.Add(nextId);
+            users.Add(nextId, sDVRIP);
             return nextId++;
         }
 
@@ -241,7 +243,7 @@ namespace Midanex
                 try
                 {
                     File.WriteAllText(s.file.Replace('\\', Path.DirectorySeparatorChar),
-                        "Channel " + s.channel + " from " + s.begin.ToString("yyyy-MM-dd HH:mm:ss") + " to " + s.end.ToString("yyyy-MM-dd HH:mm:ss") + "\n");
+                        "Channel " + s.channel + " of " + s.device + " from " + s.begin.ToString("yyyy-MM-dd HH:mm:ss") + " to " + s.end.ToString("yyyy-MM-dd HH:mm:ss") + "\n");
                 }
                 catch (Exception)
                 {

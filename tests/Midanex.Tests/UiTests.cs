@@ -141,7 +141,10 @@ namespace Midanex.Tests
             fx.WaitFor(() => Saving("Saving Camera One", dir), 60);
             fx.WaitFor(() => Saving("Saving Camera Two", dir), 60);
             fx.WaitFor(() => Open<RecordProgress>() == null && F<int>("currentlyDownloadingChannel") == 0, 60);
-            Assert.Equal(2, Directory.GetFiles(dir).Length);
+            transactionLight t = F<transactionLight>("trans");
+            Assert.Equal(ProxyHelper.Instance.TransactionService.getChannelsForTransaction(t.nsuk)
+                .Select(c => "Channel " + c.channelNo + " of " + ProxyHelper.Instance.DVRService.GetDVRs().First(d => d.dvrID == c.dvrID).dvrIP),
+                Directory.GetFiles(dir).OrderBy(n => n).Select(n => File.ReadAllText(n).Split(new[] { " from " }, StringSplitOptions.None)[0]));
             Directory.Delete(dir, true);
         }
 

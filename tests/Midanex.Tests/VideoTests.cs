@@ -50,6 +50,10 @@ namespace Midanex.Tests
         private static bool Playing(VideoPlayer p) => F<bool>(p, "_isPlaying");
         private static bool Live(VideoPlayer p) => Playing(p) && F<int>(p, "m_lRealHandle") >= 0;
 
+        /// <summary>The recorder that the pane's login is with, as the DVR stand-in keeps it.</summary>
+        private static string Device(VideoPlayer p) => ((Dictionary<int, string>)typeof(CHCNetSDK)
+            .GetField("users", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))[F<int>(p, "m_lUserID")];
+
         private static DateTime Begin(VideoPlayer p)
         {
             CHCNetSDK.NET_DVR_VOD_PARA v = p.netDvrVodPara;
@@ -171,7 +175,11 @@ namespace Midanex.Tests
         {
             foreach (int n in new[] { 1, 2, 4, 6, 9, 16 })
                 Assert.Equal(n, MultiView(n).Count);
-            List<VideoPlayer> panes = MultiView(4);
+            MultiView(4);
+            Tab("tabQuery");
+            Tab("tabMonitor");
+            List<VideoPlayer> panes = Panes(Monitor);
+            Assert.Equal(4, panes.Count);
             List<string> all = ConnectionHelper.Instance.GetChannelList();
             Pick(panes[0], null);
             Assert.Null(panes[0].Channel);
@@ -181,7 +189,12 @@ namespace Midanex.Tests
             Pick(panes[0], free);
             Assert.Equal(free, panes[0].Channel);
             Assert.DoesNotContain(free, Offered(panes[1]));
+            panes = MultiView(9);
+            fx.Do(f => Monitor.Channels = ConnectionHelper.Instance.GetChannelList());
             Go(() => panes.All(p => p.Channel == null || Live(p)) && F<bool>(Monitor, "_playing"));
+            Assert.All(panes.Where(p => p.Channel != null), p => Assert.StartsWith(Device(p) + ":", p.Channel));
+            fx.Do(f => panes[0].PlayFrom(DateTime.MinValue));
+            Assert.True(Live(panes[0]), "live view asked for again stays live");
         }
 
         [Fact]
@@ -191,6 +204,9 @@ namespace Midanex.Tests
             string stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs"));
             Environment.SetEnvironmentVariable("VLC_LOG", log);
             Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            fx.Do(f => F<Button>(MultiView(1)[0], "btnZoom").PerformClick());
+            fx.WaitFor(() => File.Exists(log) && File.ReadAllText(log) == "\n");
+            File.Delete(log);
             PlayTransaction();
             VideoPlayer p = Panes(Chooser)[1];
             fx.Do(f => Call(p.VideoPlayWndSeek, "OnDoubleClick", EventArgs.Empty));
@@ -228,6 +244,12 @@ namespace Midanex.Tests
             Tab("tabAdmin");
             Assert.DoesNotContain(Panes(Monitor), Playing);
             Tab("tabQuery");
+            PlayTransaction();
+            old = Panes(Chooser);
+            Chooser.RemoveAllControls();
+            Assert.Empty(Panes(Chooser));
+            Assert.DoesNotContain(old, Playing);
+            fx.Do(f => Chooser.SetLayout(2));
         }
 
         // ---- the rules they rest on ----
@@ -241,9 +263,14 @@ namespace Midanex.Tests
             List<string> shown = MultiView(4).Select(p => p.Channel).ToList();
             Assert.Equal(all[1], shown[0]);
             Assert.Equal(all.Take(4).OrderBy(c => c), shown.OrderBy(c => c));
-            List<VideoPlayer> six = MultiView(6);
-            Assert.Equal(shown.Concat(new string[] { null, null }), six.Select(p => p.Channel));
-            Assert.Empty(Offered(six[5]));
+            List<VideoPlayer> nine = MultiView(9);
+            Assert.Equal(shown.Concat(all.Skip(4)).Concat(new string[] { null, null, null }), nine.Select(p => p.Channel));
+            Assert.Empty(Offered(nine[8]));
+            List<VideoPlayer> sixteen = MultiView(16);
+            fx.Do(f => ConnectionHelper.Instance.fireConnectionEvent());
+            Assert.Equal(all.Concat(new string[10]), sixteen.Select(p => p.Channel));
+            Pick(sixteen[2], null);
+            Assert.Equal(new[] { all[2] }, Offered(sixteen[15]));
         }
 
         [Fact]
@@ -275,6 +302,10 @@ namespace Midanex.Tests
             Assert.Equal(new[] { 2, 2 }, new[] { F<int>(Chooser, "_slowMotionSpeed"), F<int>(p, "slowMotion") });
             Press(Chooser, "btnMediaSlow");
             Assert.Equal(new[] { 0, 0 }, new[] { F<int>(Chooser, "_slowMotionSpeed"), F<int>(p, "slowMotion") });
+            Assert.True(fx.Get(f => p.Rewind(1)));
+            DateTime at = PlayTime(p);
+            Thread.Sleep(1100);
+            Assert.True(PlayTime(p) > at, "the video runs on after Rewind");
         }
 
         [Fact]

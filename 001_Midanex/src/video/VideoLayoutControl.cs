@@ -167,13 +167,13 @@ namespace Midanex.video
             {
                 _videoLayout.SuspendLayout();
                 int c = 0;
-                foreach (Control ctl in _videoLayout.Controls)
+                foreach (Control ctl in GetPlayers())
                 {
                     ctl.Text = "No Channel";
                     if (ctl.HasChildren)
                     {
                         Logging.Log("Destroy pane " + c);
-                        ((VideoPlayer)ctl.Controls[0]).StopAndDispose();
+                        ((VideoPlayer)ctl).StopAndDispose();
                     }
                 }
                 _videoLayout.ResumeLayout();
@@ -462,7 +462,7 @@ namespace Midanex.video
             // enabled when available channel i is not shown in any pane.
             bool[] state = new bool[(_availableChannels != null ? _availableChannels.Count + 1 : 1)];
             state[0] = true;
-            for (i = 0; i < _availableChannels.Count; i++)
+            for (i = 0; _availableChannels != null && i < _availableChannels.Count; i++)
                 if (_availableChannels[i] != null)
                     state[i + 1] = !inUse.ContainsKey(_availableChannels[i]);
 
@@ -490,7 +490,7 @@ namespace Midanex.video
                 }
 
                 if (_videoLayout.Controls.Count > _availableChannels.Count)
-                    Channels = _availableChannels;
+                    Channels = new List<string>(_availableChannels);
                 else
                 {
                     List<string> tChannels = new List<string>();
@@ -623,7 +623,7 @@ namespace Midanex.video
                     if (_channels != null && i >= _channels.Count)
                     {
                         string newchan = null;
-                        for (; chanptr < _availableChannels.Count && newchan == null; chanptr++)
+                        for (; _availableChannels != null && chanptr < _availableChannels.Count && newchan == null; chanptr++)
                         {
                             if (_availableChannels[chanptr] != null && !inUse.ContainsKey(_availableChannels[chanptr]))
                             {
@@ -976,7 +976,7 @@ namespace Midanex.video
                 if (player == null)
                     continue;
 
-                if (i < _channels.Count)
+                if (_channels != null && i < _channels.Count)
                 {
                     var chan = _channels[i];
                 }
@@ -997,7 +997,7 @@ namespace Midanex.video
                 if (player == null)
                     continue;
 
-                if (i < _channels.Count)
+                if (_channels != null && i < _channels.Count)
                 {
                     var chan = _channels[i];
                 }
@@ -1018,7 +1018,7 @@ namespace Midanex.video
 
         private void pnlChooser_VisibleChanged(object sender, EventArgs e)
         {
-            SetLayout(2);
+            SetLayout(_currentLayout);
         }
 
         /// <summary>

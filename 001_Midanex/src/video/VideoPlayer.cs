@@ -28,6 +28,9 @@ namespace Midanex.video
         private string newChannel;
         private Dictionary<string, SeekPictureBox> _RecordedPlayerMap;
         private Dictionary<string, LivePictureBox> _LivePlayerMap;
+        private Dictionary<string, int> _UserIDMap;
+        private Dictionary<string, CHCNetSDK.NET_DVR_DEVICEINFO_V30> _DeviceInfoMap;
+        private Dictionary<string, dvrLight> _DVRMap;
         private ChannelDescriptor cd;
         private static int NORMAL_SPEED = 0;
         private static int SLOW_MOTION = 1;
@@ -132,10 +135,13 @@ namespace Midanex.video
                     cd = helper.GetChannelDescriptor(newChannel);
                     if (cd != null)
                     {
-                        // Each device IP has its own recorded and live control, created in
-                        // setupLoggedInControls. A channel switch picks the pair for its device.
+                        // Each device IP has its own recorded and live control and its own login,
+                        // created in setupLoggedInControls. A channel switch picks those of its device.
                         if (_RecordedPlayerMap.ContainsKey(cd.DeviceIP)) {
                             _control = _RecordedPlayerMap[cd.DeviceIP];
+                            m_lUserID = _UserIDMap[cd.DeviceIP];
+                            DeviceInfo = _DeviceInfoMap[cd.DeviceIP];
+                            dvrLocal = _DVRMap[cd.DeviceIP];
                         }
                         if (_LivePlayerMap.ContainsKey(cd.DeviceIP))
                         {
@@ -392,6 +398,9 @@ namespace Midanex.video
        
             _RecordedPlayerMap = new Dictionary< string, SeekPictureBox>();
             _LivePlayerMap = new Dictionary<string, LivePictureBox>();
+            _UserIDMap = new Dictionary<string, int>();
+            _DeviceInfoMap = new Dictionary<string, CHCNetSDK.NET_DVR_DEVICEINFO_V30>();
+            _DVRMap = new Dictionary<string, dvrLight>();
             List<dvrLight> l = new List<dvrLight>(ConnectionHelper.Instance.GetDVRList().Values);
            
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(VideoPlayer));
@@ -400,8 +409,13 @@ namespace Midanex.video
              
             foreach (dvrLight dvr in l)
             {
-                
+                // Each recorder gets a login of its own, so the call must not find the last one's
+                // handle and log that out instead.
+                m_lUserID = -1;
                 loginToHIKDevice(dvr);
+                _UserIDMap.Add(dvr.dvrIP, m_lUserID);
+                _DeviceInfoMap.Add(dvr.dvrIP, DeviceInfo);
+                _DVRMap.Add(dvr.dvrIP, dvr);
                
                SeekPictureBox picbox = new SeekPictureBox();
                 _pnl.Controls.Add(picbox);
@@ -434,6 +448,7 @@ namespace Midanex.video
                     // already closed and return at once.
                     HIKStop();
                     _pnl.Controls.Remove(picbox);
+                    picbox.Dispose();
                     picbox = null;
                 }
                 if (_LivePlayerMap.ContainsKey(dvr.dvrIP))
@@ -441,6 +456,7 @@ namespace Midanex.video
                     LivePictureBox picbox2 =_LivePlayerMap[dvr.dvrIP];
                     picbox2.stop();
                    _pnl.Controls.Remove(picbox2);
+                    picbox2.Dispose();
                     picbox2 = null;
                 }
             }
@@ -693,7 +709,9 @@ namespace Midanex.video
                     {
                         if (cd != null)
                         {
-                            isLive = false;
+                            // Stop takes the path of what is open: a live view that still plays is
+                            // stopped too, else Play would find its handle and toggle it off.
+                            isLive = m_lRealHandle >= 0;
                             ShowControl(false);
                             Stop();
                             isLive = true;
@@ -931,11 +949,11 @@ namespace Midanex.video
                 Status = "(Rew) Stream not playing";
                 return false;
             }
-            // The rate is changed but HIKPlay is not called afterwards.
+            // The rate is changed, then playback is restarted, as in FastForward.
             HIKPause();
             setPlayingSpeed(speed);
 
-            return true;
+            return HIKPlay();
         }
 
         public bool FieldAdvance()
@@ -1054,8 +1072,8 @@ namespace Midanex.video
                 int height = y > 0 ? VideoPlayWndSeek.Size.Height - y : _bkgndImage.Height;
                 if (x > 0 || y > 0)
                 {
-                    Brush blackBrush = new SolidBrush(Color.Black);
-                    g.FillRectangle(blackBrush, 0, 0, VideoPlayWndSeek.Size.Width, VideoPlayWndSeek.Size.Height);
+                    using (Brush blackBrush = new SolidBrush(Color.Black))
+                        g.FillRectangle(blackBrush, 0, 0, VideoPlayWndSeek.Size.Width, VideoPlayWndSeek.Size.Height);
                 }
                 x = (VideoPlayWndSeek.Size.Width - width) / 2;
                 y = (VideoPlayWndSeek.Size.Height - height) / 2;
@@ -1179,11 +1197,11 @@ namespace Midanex.video
 
         private void executeVLCCommand(object sender, EventArgs e)
         {
-           // vlc.exe is started by file name, so the shell must be able to resolve it. This needs
-           // vlcCommand, which HIKSearch2 sets.
+           // vlc.exe is started by file name, so the shell must be able to resolve it. Its arguments
+           // are vlcCommand, which HIKSearch2 sets; before any search it starts with none.
            ProcessStartInfo cmdsi = new ProcessStartInfo("vlc.exe");
            Process cmd = new Process();
-           cmdsi.Arguments = vlcCommand.ToString();
+           cmdsi.Arguments = vlcCommand;
            cmd.StartInfo = cmdsi;
             cmd.Start();
 
@@ -1663,6 +1681,9 @@ namespace Midanex.video
                 iLastErr = CHCNetSDK.NET_DVR_GetLastError();
                 str = "NET_DVR_PLAYSTART failed, error code= " + iLastErr;
                 Logging.Log(str);
+                // The download that did not start is released, so the next one is not refused.
+                CHCNetSDK.NET_DVR_StopGetFile(m_lDownHandle);
+                m_lDownHandle = -1;
                 return;
             }
             downloadProgress = 0;
@@ -1796,7 +1817,7 @@ namespace Midanex.video
             // 
             System.Drawing.Point client = this.PointToScreen(btnZoom.Location);
 
-            this.PointToClient(client);
+            client = this.PointToClient(client);
             this.btnZoom.Parent = this;
             btnZoom.Location = client;
             btnZoom.Name = "btnZoom";
