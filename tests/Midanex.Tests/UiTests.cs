@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Midanex.Service;
 using Midanex.Service.Transaction;
 using Midanex.ui;
+using Midanex.video;
 using Xunit;
 
 namespace Midanex.Tests
@@ -143,7 +144,7 @@ namespace Midanex.Tests
             fx.WaitFor(() => Open<RecordProgress>() == null && F<int>("currentlyDownloadingChannel") == 0, 60);
             transactionLight t = F<transactionLight>("trans");
             Assert.Equal(ProxyHelper.Instance.TransactionService.getChannelsForTransaction(t.nsuk)
-                .Select(c => "Channel " + c.channelNo + " of " + ProxyHelper.Instance.DVRService.GetDVRs().First(d => d.dvrID == c.dvrID).dvrIP),
+                .Select(c => "Channel " + c.channelNo + " of " + ConnectionHelper.Instance.GetDVR(c.dvrID).dvrIP),
                 Directory.GetFiles(dir).OrderBy(n => n).Select(n => File.ReadAllText(n).Split(new[] { " from " }, StringSplitOptions.None)[0]));
             Directory.Delete(dir, true);
         }
