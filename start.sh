@@ -4,4 +4,4 @@ set -e
 cd "$(dirname "$0")"
 dotnet build Midanex.sln -v q
 . stubs/stand-ins.sh
-PATH="$PWD/stubs:$PATH" mono 001_Midanex/bin/Debug/net48/Midanex.exe
+PATH="$PWD/stubs:$PATH" mono Midanex/bin/Debug/net48/Midanex.exe

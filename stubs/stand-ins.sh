@@ -7,7 +7,7 @@ if [ -z "$DISPLAY" ]; then
     export DISPLAY=:99
     sleep 2
 fi
-port=$(sed -n 's/.*ServiceUrl.*127\.0\.0\.1:\([0-9]*\).*/\1/p' 001_Midanex/App.config)
+port=$(sed -n 's/.*ServiceUrl.*127\.0\.0\.1:\([0-9]*\).*/\1/p' Midanex/App.config)
 if ! (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null; then
     mono stubs/ServiceStub/bin/Debug/net48/ServiceStub.exe $port & STARTED+=($!)
     for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 0.2; done
