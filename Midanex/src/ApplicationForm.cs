@@ -193,22 +193,22 @@ namespace Midanex
 
             List<NameValuePair<tellerLight>> tellers = new List<NameValuePair<tellerLight>>();
             tellers.Add(new NameValuePair<tellerLight>("", null));
-            foreach (tellerLight c in p.GetTellers())
+            foreach (tellerLight teller in p.GetTellers())
             {
-                tellers.Add(new NameValuePair<tellerLight>(c.tellerNo == null ? "" : c.tellerNo, c));
+                tellers.Add(new NameValuePair<tellerLight>(teller.tellerNo == null ? "" : teller.tellerNo, teller));
             }
             cboTeller.DataSource = tellers;
             cboTeller.DisplayMember = "Name";
             cboTeller.ValueMember = "Value";
 
             TransactionProxy t = ProxyHelper.Instance.TransactionService;
-            List<NameValuePair<String>> stringVal = new List<NameValuePair<String>>();
-            stringVal.Add(new NameValuePair<String>("", null));
+            List<NameValuePair<String>> transTypes = new List<NameValuePair<String>>();
+            transTypes.Add(new NameValuePair<String>("", null));
             foreach (String s in t.GetTransactionTypes()) {
-                stringVal.Add(new NameValuePair<String>(s, s));
+                transTypes.Add(new NameValuePair<String>(s, s));
 
             }
-            cboTransType.DataSource = stringVal;
+            cboTransType.DataSource = transTypes;
             cboTransType.DisplayMember = "Name";
             cboTransType.ValueMember = "Value";
         }
@@ -389,11 +389,11 @@ namespace Midanex
                 if (c.Selected)
                 {
                     DataGridViewRow r = tblTransactions.Rows[ix];
-                    int t = Convert.ToInt32(r.Cells["nsuk"].Value);
+                    int cellNsuk = Convert.ToInt32(r.Cells["nsuk"].Value);
                     transactionLight trans = (transactionLight)r.DataBoundItem;
                     
-                        Logging.Log("NSUK : " + t + "; " + trans.nsuk);
-                        Console.WriteLine("NSUK : " + t + "; " + trans.nsuk);
+                        Logging.Log("NSUK : " + cellNsuk + "; " + trans.nsuk);
+                        Console.WriteLine("NSUK : " + cellNsuk + "; " + trans.nsuk);
                         _videoChooser.Transaction = trans;
                    
                 }
@@ -421,10 +421,10 @@ namespace Midanex
             // Index 1 is "Play From Time". It enables the time picker and stops current playback.
             // The button becomes "Search" and is widened to 88 px to fit the text, then returns to
             // 48 px for "Go".
-            bool b = (_cboPlayMode.SelectedIndex == 1);
-            _lblMonitorFrom.Enabled = b;
-            _monitorFromTime.Enabled = b;
-            if (b)
+            bool playFromTime = (_cboPlayMode.SelectedIndex == 1);
+            _lblMonitorFrom.Enabled = playFromTime;
+            _monitorFromTime.Enabled = playFromTime;
+            if (playFromTime)
             {
                 _monitorVideoPanel.HandleStop();
                 btnStartMonitorPlay.Text = "Search";
@@ -491,8 +491,7 @@ namespace Midanex
             if (trans != null)
             {
                 dlg = new RecordVideoDlg();
-                DialogResult d = dlg.ShowDialog();
-                if (d == DialogResult.OK)
+                if (dlg.ShowDialog() == DialogResult.OK)
                  {
                      secondCamera = false;
                      this.Invoke((MethodInvoker)delegate
@@ -525,12 +524,10 @@ namespace Midanex
 
                 recordProgress = new RecordProgress();
                 recordProgress.Text = "Saving Camera One";
-                String label = "Saving file to " + filename;
-                recordProgress.SetLabel(label);
-                int labelWidth = recordProgress.getLabel().Width;
+                recordProgress.SetLabel("Saving file to " + filename);
                 // The window is the label width plus 48 px, so the full target path stays visible.
                 // The bar is given the same width as the label.
-                recordProgress.Width = labelWidth + 48;
+                recordProgress.Width = recordProgress.getLabel().Width + 48;
                 recordProgress.getProgressBar().Width = recordProgress.getLabel().Width;
                 recordProgress.StartPosition = FormStartPosition.CenterScreen;
                 recordProgress.Show();
@@ -548,7 +545,6 @@ namespace Midanex
         /// </summary>
         void handleMergingSecondChannel(int preroll, string recordDirectory, int recordLength, transactionLight trans, int channelNumber)
         {
-            TransactionProxy p = ProxyHelper.Instance.TransactionService;
             if (downloadChannels.Length > 0)
             {
                 downloadingVideoPlayer = new VideoPlayer();
@@ -558,10 +554,8 @@ namespace Midanex
 
                 recordProgress = new RecordProgress();
                 recordProgress.Text = "Saving Camera Two";
-                String label = "Saving file to " + filename;
-                recordProgress.SetLabel(label);
-                int labelWidth = recordProgress.getLabel().Width;
-                recordProgress.Width = labelWidth + 48;
+                recordProgress.SetLabel("Saving file to " + filename);
+                recordProgress.Width = recordProgress.getLabel().Width + 48;
                 recordProgress.getProgressBar().Width = recordProgress.getLabel().Width;
                 recordProgress.StartPosition = FormStartPosition.CenterScreen;
                 recordProgress.Show();
@@ -581,9 +575,7 @@ namespace Midanex
         /// </summary>
         private void timerDownload_Tick(object sender, EventArgs e)
         {
-            int progress = 0;
-
-            progress = downloadingVideoPlayer.DownloadProgress;
+            int progress = downloadingVideoPlayer.DownloadProgress;
             if(progress>0 && progress<99)
                 recordProgress.getProgressBar().Value = progress;
             if (progress == 100) { 
@@ -649,10 +641,8 @@ namespace Midanex
             dvrChannel[] dvrChannels = p.getChannelsForTransaction(trans.nsuk);
             ConnectionHelper h = ConnectionHelper.Instance;
             VideoPlayer player = players[channelNumber];
-            String ch = h.GetDVR(dvrChannels[channelNumber].dvrID).dvrIP +
+            player.Channel = h.GetDVR(dvrChannels[channelNumber].dvrID).dvrIP +
                 ":" + dvrChannels[channelNumber].channelNo;
-
-            player.Channel = ch;
 
             if (!secondCamera)
             {
@@ -684,10 +674,8 @@ namespace Midanex
                 recordProgress.Text = "Saving Camera One";
             else
                 recordProgress.Text = "Saving Camera Two";
-            String label = "Saving file to " + filename;
-            recordProgress.SetLabel(label);
-            int labelWidth = recordProgress.getLabel().Width;
-            recordProgress.Width = labelWidth + 24;
+            recordProgress.SetLabel("Saving file to " + filename);
+            recordProgress.Width = recordProgress.getLabel().Width + 24;
             recordProgress.getProgressBar().Width = recordProgress.getLabel().Width;
             recordProgress.StartPosition = FormStartPosition.CenterScreen;
             recordProgress.Show();
@@ -715,7 +703,7 @@ namespace Midanex
             _mergeControl2.Merge(filename, true, 0, 0);
         }
 
-        private delegate void InvokerPercent(int parameter);
+        private delegate void InvokerPercent(int percent);
 
         public void Merging(object sender, AxGVSINGLEPLAYERLib._DGVSinglePlayerEvents_MergingEvent e)
         {
@@ -784,14 +772,14 @@ namespace Midanex
         {
             if (e.Button == MouseButtons.Right)
             {
-                DataGridView.HitTestInfo i = tblTransactions.HitTest(e.X, e.Y);
-                if (i.Type == DataGridViewHitTestType.Cell)
+                DataGridView.HitTestInfo hit = tblTransactions.HitTest(e.X, e.Y);
+                if (hit.Type == DataGridViewHitTestType.Cell)
                 {
-                    Console.WriteLine("Mousedown : selected=" + tblTransactions.Rows[i.RowIndex].Selected);
-                    if (!tblTransactions.Rows[i.RowIndex].Selected)
+                    Console.WriteLine("Mousedown : selected=" + tblTransactions.Rows[hit.RowIndex].Selected);
+                    if (!tblTransactions.Rows[hit.RowIndex].Selected)
                     {
                         tblTransactions.ClearSelection();
-                        tblTransactions.Rows[i.RowIndex].Selected = true;
+                        tblTransactions.Rows[hit.RowIndex].Selected = true;
                         if (_transactionSummaryDlg != null && _transactionSummaryDlg.Visible)
                         {
                             _transactionSummaryDlg.Hide();
@@ -799,7 +787,7 @@ namespace Midanex
                     }
                     // CurrentCell is moved to this row because LoadTransaction reads CurrentCell,
                     // not the selection.
-                    tblTransactions.CurrentCell = tblTransactions.Rows[i.RowIndex].Cells[0];
+                    tblTransactions.CurrentCell = tblTransactions.Rows[hit.RowIndex].Cells[0];
                     LoadTransaction();
                 }
             }
@@ -807,8 +795,8 @@ namespace Midanex
 
         private void mniTransSummary_Click(object sender, EventArgs e)
         {
-            Midanex.Service.Transaction.transactionLight g = _videoChooser.Transaction;
-            if (g == null) {
+            Midanex.Service.Transaction.transactionLight transaction = _videoChooser.Transaction;
+            if (transaction == null) {
                 return;
             }
             Logging.Log("Summary transaction");
@@ -817,7 +805,7 @@ namespace Midanex
                 _transactionSummaryDlg = new TransactionSummaryDlg();
             }
             Size psize = _transactionSummaryDlg.PreferredSize;
-            _transactionSummaryDlg.Transaction = g;
+            _transactionSummaryDlg.Transaction = transaction;
             
             // The popup opens 50 px right of the menu. If it would pass the right edge of the
             // screen, it opens to the menu's left instead. For example, menu X 1200, width 300 and
