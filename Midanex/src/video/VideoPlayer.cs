@@ -1116,8 +1116,8 @@ namespace Midanex.video
         /// <param name="dummy2">
         /// The dummy 2.
         /// </param>
-        /// <param name="_channel">
-        /// The _channel.
+        /// <param name="channel">
+        /// The channel.
         /// </param>
         /// <param name="time1">
         /// The time 1.
@@ -1125,7 +1125,7 @@ namespace Midanex.video
         /// <param name="time2">
         /// The time 2.
         /// </param>
-        public void HIKSearch2(int dummy1, int dummy2, int _channel, string time1, string time2)
+        public void HIKSearch2(int dummy1, int dummy2, int channel, string time1, string time2)
         {
             // This only fills netDvrVodPara and rebuilds the external-player command. Playback
             // itself starts later, in HIKSeekTo.
@@ -1133,8 +1133,8 @@ namespace Midanex.video
             // The channel passed to the SDK is the UI channel plus byStartDChan minus one. With
             // byStartDChan 33, channel 2 becomes 34. HIKPlayX and downloadByTime apply the same
             // offset, so change all three together.
-            uint temp = Convert.ToUInt32(this.DeviceInfo.byStartDChan) - 1;
-            netDvrVodPara.struIDInfo.dwChannel = (uint)(_channel) + temp;
+            uint channelOffset = Convert.ToUInt32(this.DeviceInfo.byStartDChan) - 1;
+            netDvrVodPara.struIDInfo.dwChannel = (uint)(channel) + channelOffset;
     
             // Reading Handle creates the window handle if needed. The SDK draws recorded video
             // into VideoPlayWndSeek.
@@ -1161,13 +1161,13 @@ namespace Midanex.video
 
             // The external-player command follows the begin time just set, so rebuild it whenever
             // netDvrVodPara changes.
-            buildVLCExecutionString(_channel);
+            buildVLCExecutionString(channel);
         }
         private void _frame_DoubleClick(object sender, EventArgs e)
         {
         }
 
-        private void buildVLCExecutionString(int _channel)
+        private void buildVLCExecutionString(int channel)
         {
             // Removing before adding keeps exactly one subscription per control however often this
             // runs. Removing with a new delegate instance works because delegates compare by
@@ -1177,7 +1177,7 @@ namespace Midanex.video
             _frame.DoubleClick += new EventHandler(executeVLCCommand);
             VideoPlayWndSeek.DoubleClick += new EventHandler(executeVLCCommand);
             // The track number is the channel times 100 plus 1, so channel 3 gives 301.
-            int mainStream = (_channel*100 + 1);
+            int mainStream = (channel*100 + 1);
 
             vlcCommand = " -vvv " 
                 + " rtsp://"
@@ -1275,8 +1275,7 @@ namespace Midanex.video
                 int iChannelOffset = Convert.ToInt32(this.DeviceInfo.byStartDChan) - 1;
                 lpPreviewInfo.lChannel = _channel + iChannelOffset;
 
-                int iStreamType = 0;
-                lpPreviewInfo.dwStreamType = (uint)iStreamType;
+                lpPreviewInfo.dwStreamType = 0;
 
                 lpPreviewInfo.dwLinkMode = 0;
 
@@ -1386,7 +1385,7 @@ namespace Midanex.video
             // A string shorter than 14 characters makes Substring throw
             // ArgumentOutOfRangeException. A string that does not match the pattern leaves result
             // as DateTime.MinValue.
-            bool parsed = DateTime.TryParseExact(strDate.Substring(0, 14), pattern1, null, DateTimeStyles.None, out result);
+            DateTime.TryParseExact(strDate.Substring(0, 14), pattern1, null, DateTimeStyles.None, out result);
             return result;
         }
 
@@ -1636,8 +1635,8 @@ namespace Midanex.video
             DateTime startTime = trans.transDate.AddMinutes(-prerollInMinutes);
             DateTime endTime = trans.transDate.AddMinutes(recordLengthInMinutes);
             CHCNetSDK.NET_DVR_PLAYCOND struDownPara = new CHCNetSDK.NET_DVR_PLAYCOND();
-            uint temp = Convert.ToUInt32(this.DeviceInfo.byStartDChan) - 1;
-            struDownPara.dwChannel = channel + temp;
+            uint channelOffset = Convert.ToUInt32(this.DeviceInfo.byStartDChan) - 1;
+            struDownPara.dwChannel = channel + channelOffset;
 
             //开始时间 start time
             struDownPara.struStartTime.dwYear = (uint)startTime.Year;
@@ -1664,8 +1663,7 @@ namespace Midanex.video
                               + channel.ToString()
                               + ".avi";
 
-            string sFileName = filename;
-            m_lDownHandle = CHCNetSDK.NET_DVR_GetFileByTime_V40(m_lUserID, sFileName, ref struDownPara);
+            m_lDownHandle = CHCNetSDK.NET_DVR_GetFileByTime_V40(m_lUserID, filename, ref struDownPara);
             if (m_lDownHandle < 0)
             {
                 iLastErr = CHCNetSDK.NET_DVR_GetLastError();
