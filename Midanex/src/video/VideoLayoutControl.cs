@@ -66,7 +66,7 @@ namespace Midanex.video
         private int formHeight;
         private int formWidth;
 
-        private bool _userBackground;
+        private bool _useBackground;
         /// <summary>
         /// Only a true value applies the images at once. False is picked up by the next
         /// SetBackgrounds call, which runs on every layout change. The setter marshals to the UI
@@ -74,11 +74,11 @@ namespace Midanex.video
         /// </summary>
         public bool UseBackground
         {
-            get { return _userBackground; }
+            get { return _useBackground; }
             set
             {
-                _userBackground = value;
-                if (_userBackground)
+                _useBackground = value;
+                if (_useBackground)
                 {
                     _videoLayout.SuspendLayout();
 
@@ -373,8 +373,7 @@ namespace Midanex.video
             HandleStop();
             if (_transaction != null)
             {
-                TimeSpan t = new TimeSpan(0, preroll, 0);
-                DateTime start = _transaction.transDate.Subtract(t);
+                DateTime start = _transaction.transDate.Subtract(new TimeSpan(0, preroll, 0));
                 DateTime to = start.AddMinutes(recordLength);
 
                 _videoLayout.SuspendLayout();
@@ -478,8 +477,7 @@ namespace Midanex.video
         {
             if (args != null && args.Type == ConnectionEventArgs.EventType.Connected)
             {
-                ConnectionHelper cn = ConnectionHelper.Instance;
-                _availableChannels = cn.GetChannelList();
+                _availableChannels = ConnectionHelper.Instance.GetChannelList();
 
                 // The same lock is taken while HandleChangeLayout creates panes, so a menu list is
                 // not handed out while panes are being built.
@@ -585,7 +583,6 @@ namespace Midanex.video
             for (int i = existingControls; i > 0 ; i--)
             {
                 VideoPlayer player = (VideoPlayer)_videoLayout.Controls[i-1];
-                string chan = player.Channel;
                 player.ChannelListener = null;
                 player.StopAndDispose();
             }
@@ -704,7 +701,6 @@ namespace Midanex.video
                 for (int i = existingControls; i > totalControls; i--)
                 {
                     VideoPlayer player = (VideoPlayer)_videoLayout.Controls[i - 1];
-                    string chan = player.Channel;
                     player.ChannelListener = null;
                     player.StopAndDispose();
                 }
@@ -799,7 +795,7 @@ namespace Midanex.video
         {
             Image bg1 = null;
             Image bg2 = null;
-            if (_userBackground)
+            if (_useBackground)
             {
                 if (_background1 == null)
                 {
@@ -1027,7 +1023,6 @@ namespace Midanex.video
         /// </summary>
         private void HandlePause()
         {
-            string timefrom = "";
             if (!_playing)
                 return;
             _videoLayout.SuspendLayout();
@@ -1039,9 +1034,6 @@ namespace Midanex.video
                 if (!_paused)
                 {
                     player.Pause();
-                    // Records the time of the first pane that pauses.
-                    if (timefrom == "")
-                        timefrom = player.nowTime;
                 }
                 else
                 {
@@ -1139,7 +1131,7 @@ namespace Midanex.video
                             {
                                 player.skipBack(2);
 
-                                for (int hike = 0; hike < _slowMotionSpeed; hike++)
+                                for (int i = 0; i < _slowMotionSpeed; i++)
                                 {
                                     player.HIKSetSpeed(false);
                                 }
