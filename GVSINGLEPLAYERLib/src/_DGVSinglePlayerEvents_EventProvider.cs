@@ -33,9 +33,9 @@ namespace GVSINGLEPLAYERLib {
         /// </summary>
         private void Init() {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
-            System.Guid g = new System.Guid(new byte[] {48, 191, 52, 254, 70, 230, 48, 75, 143, 35, 51, 223, 95, 126, 117, 197});
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            System.Guid iid = new System.Guid(new byte[] {48, 191, 52, 254, 70, 230, 48, 75, 143, 35, 51, 223, 95, 126, 117, 197});
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out pCP);
+            this.m_ConnectionPoint = pCP;
             // A fresh list is safe here because the old one was already cleared together with the
             // connection point.
             this.m_aEventSinkHelpers = new ArrayList();

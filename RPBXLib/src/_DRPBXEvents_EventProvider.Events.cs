@@ -52,7 +52,7 @@ namespace RPBXLib
         /// <summary>
         /// Run by Dispose through reflection, and by the collector for a provider never disposed:
         /// unadvises every helper, releases the connection point and clears both fields, as
-        /// 002's UnadviseAll does. A finalizer must not throw, so a failure here is dropped.
+        /// GVSINGLEPLAYERLib's UnadviseAll does. A finalizer must not throw, so a failure here is dropped.
         /// </summary>
         ~_DRPBXEvents_EventProvider()
         {

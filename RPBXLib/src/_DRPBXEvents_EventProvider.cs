@@ -28,15 +28,15 @@ namespace RPBXLib
         /// </summary>
         private void Init()
         {
-            IConnectionPoint tmp = null;
+            IConnectionPoint pCP = null;
             // The interface id of the event interface whose connection point is requested from the
             // container.
-            Guid tmpGuid = new Guid(new byte[] { 0xd8, 0xe, 0x74, 0xf8, 0xef, 0x4c, 0x56, 0x4a, 0x9e, 0x98, 0x81, 0x59, 0xcf, 0xaf, 0xb6, 0x5a });
+            Guid iid = new Guid(new byte[] { 0xd8, 0xe, 0x74, 0xf8, 0xef, 0x4c, 0x56, 0x4a, 0x9e, 0x98, 0x81, 0x59, 0xcf, 0xaf, 0xb6, 0x5a });
             // With the ComTypes declaration, a failing HRESULT comes back as an exception, for
             // example when the container offers no such interface. In that case m_ConnectionPoint
             // stays null and the list is not created, so the next add calls Init again.
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out tmp);
-            this.m_ConnectionPoint = tmp;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out pCP);
+            this.m_ConnectionPoint = pCP;
             // A fresh list replaces the one nulled on release, so no cookie from an earlier
             // connection point is kept.
             this.m_aEventSinkHelpers = new ArrayList();
@@ -86,15 +86,15 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnLoginOKDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnLoginOKDelegate != null)
                         {
-                            if (tmp.m_OnLoginOKDelegate.Equals(handler))
+                            if (helper.m_OnLoginOKDelegate.Equals(handler))
                             {
                                 // The helper leaves the list before Unadvise is called, so it is
                                 // gone from the list even if Unadvise throws.
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -146,13 +146,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnLoginFailDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnLoginFailDelegate != null)
                         {
-                            if (tmp.m_OnLoginFailDelegate.Equals(handler))
+                            if (helper.m_OnLoginFailDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -201,13 +201,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnGetListFailDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnGetListFailDelegate != null)
                         {
-                            if (tmp.m_OnGetListFailDelegate.Equals(handler))
+                            if (helper.m_OnGetListFailDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -256,13 +256,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnGetCamDateListDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnGetCamDateListDelegate != null)
                         {
-                            if (tmp.m_OnGetCamDateListDelegate.Equals(handler))
+                            if (helper.m_OnGetCamDateListDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -311,13 +311,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnGetAudDateListDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnGetAudDateListDelegate != null)
                         {
-                            if (tmp.m_OnGetAudDateListDelegate.Equals(handler))
+                            if (helper.m_OnGetAudDateListDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -366,13 +366,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnGetCamEventListDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnGetCamEventListDelegate != null)
                         {
-                            if (tmp.m_OnGetCamEventListDelegate.Equals(handler))
+                            if (helper.m_OnGetCamEventListDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -421,13 +421,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnGetAudEventListDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnGetAudEventListDelegate != null)
                         {
-                            if (tmp.m_OnGetAudEventListDelegate.Equals(handler))
+                            if (helper.m_OnGetAudEventListDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -476,13 +476,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnFileNotFindDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnFileNotFindDelegate != null)
                         {
-                            if (tmp.m_OnFileNotFindDelegate.Equals(handler))
+                            if (helper.m_OnFileNotFindDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -531,13 +531,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnFileReadyDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnFileReadyDelegate != null)
                         {
-                            if (tmp.m_OnFileReadyDelegate.Equals(handler))
+                            if (helper.m_OnFileReadyDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -586,13 +586,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnStartDownloadFileDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnStartDownloadFileDelegate != null)
                         {
-                            if (tmp.m_OnStartDownloadFileDelegate.Equals(handler))
+                            if (helper.m_OnStartDownloadFileDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -641,13 +641,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnDownloadFailDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnDownloadFailDelegate != null)
                         {
-                            if (tmp.m_OnDownloadFailDelegate.Equals(handler))
+                            if (helper.m_OnDownloadFailDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -696,13 +696,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnDownloadCompleteDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnDownloadCompleteDelegate != null)
                         {
-                            if (tmp.m_OnDownloadCompleteDelegate.Equals(handler))
+                            if (helper.m_OnDownloadCompleteDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -751,13 +751,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnGetPictureDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnGetPictureDelegate != null)
                         {
-                            if (tmp.m_OnGetPictureDelegate.Equals(handler))
+                            if (helper.m_OnGetPictureDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -806,13 +806,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnDisconnectDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnDisconnectDelegate != null)
                         {
-                            if (tmp.m_OnDisconnectDelegate.Equals(handler))
+                            if (helper.m_OnDisconnectDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -861,13 +861,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnCantFindEventListDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnCantFindEventListDelegate != null)
                         {
-                            if (tmp.m_OnCantFindEventListDelegate.Equals(handler))
+                            if (helper.m_OnCantFindEventListDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -916,13 +916,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_OnInvalidVersionDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_OnInvalidVersionDelegate != null)
                         {
-                            if (tmp.m_OnInvalidVersionDelegate.Equals(handler))
+                            if (helper.m_OnInvalidVersionDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -972,13 +972,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_RPBEventsDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_RPBEventsDelegate != null)
                         {
-                            if (tmp.m_RPBEventsDelegate.Equals(handler))
+                            if (helper.m_RPBEventsDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -1028,13 +1028,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_PlayFile2EventDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_PlayFile2EventDelegate != null)
                         {
-                            if (tmp.m_PlayFile2EventDelegate.Equals(handler))
+                            if (helper.m_PlayFile2EventDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -1084,13 +1084,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_SearchDownloadAVIEventDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_SearchDownloadAVIEventDelegate != null)
                         {
-                            if (tmp.m_SearchDownloadAVIEventDelegate.Equals(handler))
+                            if (helper.m_SearchDownloadAVIEventDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -1140,13 +1140,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_DownloadAVIEventDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_DownloadAVIEventDelegate != null)
                         {
-                            if (tmp.m_DownloadAVIEventDelegate.Equals(handler))
+                            if (helper.m_DownloadAVIEventDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -1196,13 +1196,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_DownAVICompleteDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_DownAVICompleteDelegate != null)
                         {
-                            if (tmp.m_DownAVICompleteDelegate.Equals(handler))
+                            if (helper.m_DownAVICompleteDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -1252,13 +1252,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_ImageWndLButtonDownDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_ImageWndLButtonDownDelegate != null)
                         {
-                            if (tmp.m_ImageWndLButtonDownDelegate.Equals(handler))
+                            if (helper.m_ImageWndLButtonDownDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
@@ -1308,13 +1308,13 @@ namespace RPBXLib
                     int count = this.m_aEventSinkHelpers.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        _DRPBXEvents_SinkHelper tmp = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (tmp.m_ImageWndLButtonUpDelegate != null)
+                        _DRPBXEvents_SinkHelper helper = ((_DRPBXEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (helper.m_ImageWndLButtonUpDelegate != null)
                         {
-                            if (tmp.m_ImageWndLButtonUpDelegate.Equals(handler))
+                            if (helper.m_ImageWndLButtonUpDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(i);
-                                this.m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                                this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                                 // if we removed the last element release all the resources
                                 if (count == 1)
                                 {
